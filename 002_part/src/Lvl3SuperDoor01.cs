@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Lvl3SuperDoor01 : MonoBehaviour {
+	public Collider mainColl;
+	public Animation anim;
+	public AudioSource sauce;
+	public GameObject glow;
+	public GameObject KeyUI;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	public void SuperDoorOpen(){
+		// Turned off before the map reset below, so the grid is rebuilt with this door's collider
+		// already disabled.
+		mainColl.enabled = false;
+		glow.SetActive(false);
+		KeyUI.SetActive(false);
+		anim.Play();
+		sauce.pitch = Random.Range(0.5f,1f);
+		sauce.Play();
+		// ReCompute Path finding Grid Manage
+		_Globals.pathFinder.ResetMap();
+		
+	}
+}
