@@ -77,6 +77,7 @@ public static class Program {
 		while ((line = Console.ReadLine()) != null) {
 			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			float x = 0, z = 0;
+			GameObject door = w.Length == 2 && w[0] == "open" ? GameObject.Find(w[1]) : null;
 			if (w.Length == 3 && w[0] == "click" && float.TryParse(w[1], out x) && float.TryParse(w[2], out z)) {
 				Input.Click(x, z);
 				Engine.Step();
@@ -84,8 +85,8 @@ public static class Program {
 				for (int i = 0; i < Math.Round(x / Time.deltaTime); i++) {
 					Engine.Step();
 				}
-			} else if (w.Length == 2 && w[0] == "open" && GameObject.Find(w[1])) {
-				GameObject.Find(w[1]).SendMessage("SuperDoorOpen");
+			} else if (door) {
+				door.SendMessage("SuperDoorOpen");
 			} else {
 				Console.WriteLine("usage: click X Z | wait S | open NAME");
 				continue;

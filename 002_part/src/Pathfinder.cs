@@ -33,12 +33,16 @@ public class Pathfinder : MonoBehaviour {
 				nodes.Add(point.position);
 			}
 		}
-		for (int i = 0; i < nodes.Count; i++) {
+		foreach (Vector3 node in nodes) {
 			links.Add(new List<int>());
-			for (int j = 0; j < nodes.Count; j++) {
+		}
+		// Each pair is tested once and linked both ways.
+		for (int i = 0; i < nodes.Count; i++) {
+			for (int j = i + 1; j < nodes.Count; j++) {
 				bool near = type == PathfinderType.WaypointBased || Vector3.Distance(nodes[i], nodes[j]) < tileSize * 1.1f;
-				if (i != j && near && !Physics.Linecast(nodes[i], nodes[j], wallLayers)) {
+				if (near && !Physics.Linecast(nodes[i], nodes[j], wallLayers)) {
 					links[i].Add(j);
+					links[j].Add(i);
 				}
 			}
 		}
